@@ -4,8 +4,6 @@ using System.Collections;
 using System.Windows.Forms;
 using Quasatix.Data;
 using System.Collections.Generic;
-using Quasatix.IO;
-using Quasatix.Util;
 
 namespace Quasatix
 {

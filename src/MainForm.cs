@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Quasatix.Data;
 using System.Collections.Generic;
-using Quasatix.Util;
 
 namespace Quasatix
 {
@@ -222,6 +221,12 @@ namespace Quasatix
 
 		private void MainForm_Paint(object sender, PaintEventArgs e)
 		{
+			// Nothing is painted until the first game exists.
+			if (_gameManager == null)
+			{
+				return;
+			}
+
 			// Drawing errors are shown in a message box rather than escaping the paint handler.
 			try
 			{

@@ -5,9 +5,7 @@ using System.IO;
 using System.Windows.Forms;
 using Microsoft.WindowsMobile.Status;
 using Quasatix;
-using quasatix.commandline;
 using Quasatix.Properties;
-using Quasatix.Utility;
 
 #endregion
 

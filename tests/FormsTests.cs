@@ -1,0 +1,79 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Quasatix.Tests
+{
+	public class FormsTests
+	{
+		private static Image PictureOf(Form form)
+		{
+			foreach (Control control in form.Controls)
+			{
+				PictureBox picture = control as PictureBox;
+				if (picture != null)
+				{
+					return picture.Image;
+				}
+			}
+			return null;
+		}
+
+		[Fact]
+		public void EveryScreenOpensWithItsResources()
+		{
+			using (MainForm main = new MainForm())
+			{
+				Assert.NotNull(main.Icon);
+			}
+
+			Form[] withPicture = { new RegistrationForm(), new SplashForm(), new AboutForm(), new HelpForm2(), new HelpForm4(), new HelpForm5() };
+			foreach (Form form in withPicture)
+			{
+				form.Show();
+				Assert.NotNull(PictureOf(form));
+				form.Close();
+			}
+
+			Form[] withText = { new HelpForm1(), new HelpForm3(), new HelpForm5() };
+			foreach (Form form in withText)
+			{
+				form.Show();
+				Assert.NotEmpty(form.Controls[form is HelpForm5 ? 1 : 0].Text);
+				form.Close();
+			}
+
+			Form[] plain = { new ConfigForm(new Configuration()), new OptionsForm(new Configuration()), new GameOverForm(), new HelpForm6() };
+			foreach (Form form in plain)
+			{
+				form.Show();
+				Assert.True(form.Visible);
+				form.Close();
+			}
+		}
+
+		[Fact]
+		public void UnregisteredCopyRefusesWrongCodeAndOffersOnlySmallTwoSeatGames()
+		{
+			Assert.False(RegistrationManager.Instance.CodeSubmitted("wrong"));
+			Assert.False(RegistrationManager.Instance.IsRegistered);
+			Assert.False(File.Exists("quasatix.txt"));
+
+			using (ConfigForm config = new ConfigForm(new Configuration()))
+			{
+				config.Show();
+				ComboBox sizes = (ComboBox)config.Controls[1];
+				Assert.Equal(new[] { "3 x 3", "4 x 4" }, new[] { (string)sizes.Items[0], (string)sizes.Items[1] });
+				Assert.Equal(2, sizes.Items.Count);
+				Assert.Equal(4, config.BoardSize);
+				Assert.Equal(2, config.Players.Count);
+				Assert.Equal(2, config.PlayerCount);
+				config.Close();
+			}
+		}
+	}
+}
