@@ -48,6 +48,11 @@ namespace Quasatix
 		}
 
 		public void StartGame() {
+			// The board was drawn before the form attached its handlers, so it gets the first
+			// board change and turn here.
+			_visualizer_BoardDirty();
+			RaiseTurnChanged();
+
 			// Covers the case where the computer moves first; nothing is started on a full board.
 			if(_state.CurrentPlayer.Type == EPlayerType.AI && !Utility.BoardFull(_state.Board))
 				StartAITimer();
@@ -70,6 +75,7 @@ namespace Quasatix
 					_visualizer.MoveCursorTo(id);
 					Utility.AreaTaken(area, currentPlayer);
 					_state.PlayerMoved(id);
+					RaiseTurnChanged();
 
 					CheckGameOver();
 				}
@@ -93,10 +99,7 @@ namespace Quasatix
 
 		public void OnPass() {
 			if(_state.CurrentPlayer.Type == EPlayerType.Human) {
-				_state.PlayerPassed();
-
-				if(_state.CurrentPlayer.Type == EPlayerType.AI && !Utility.BoardFull(_state.Board))
-					StartAITimer();
+				Pass();
 			}
 		}
 		
@@ -108,9 +111,7 @@ namespace Quasatix
 			int id = _state.UndoMove();
 
 			if(id != int.MinValue) {
-				if(TurnChanged != null) {
-					TurnChanged(_state.CurrentPlayer.Number);
-				}
+				RaiseTurnChanged();
 
 				_state.ShowedFinalGameOver = false;
 
@@ -153,6 +154,23 @@ namespace Quasatix
 
 		#region Helpers
 
+		private void RaiseTurnChanged() {
+			if(TurnChanged != null)
+				TurnChanged(_state.CurrentPlayer.Number);
+		}
+
+		/// <summary>
+		/// Passes the current player's turn, a human's or the computer's, and starts the next
+		/// computer's timer.
+		/// </summary>
+		private void Pass() {
+			_state.PlayerPassed();
+			RaiseTurnChanged();
+
+			if(_state.CurrentPlayer.Type == EPlayerType.AI && !Utility.BoardFull(_state.Board))
+				StartAITimer();
+		}
+
 		private void CheckGameOver() {
 			if(Utility.GameOver(_state.Board) && GameOver != null)
 				GameOver();
@@ -186,7 +204,7 @@ namespace Quasatix
 					OnClick(move.Id);
 				}
 			} else {
-				OnPass();
+				Pass();
 			}
 		}
 		#endregion
