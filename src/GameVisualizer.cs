@@ -12,6 +12,7 @@ namespace Quasatix {
   public class GameVisualizer : System.IDisposable {
     private Bitmap _board;
     private GameState _gameState;
+    private Form _owner;
     int _width;
     int _height;
     /// <summary>
@@ -78,14 +79,15 @@ namespace Quasatix {
     /// OnResize.
     /// </summary>
     public void Initialize(GameState state, Form owner, int tabDivisor) {
-      this._width = owner.Width;
-      this._height = owner.Height;
-      _board = new Bitmap(owner.Width, owner.Height);
+      this._width = owner.ClientSize.Width;
+      this._height = owner.ClientSize.Height;
+      _board = new Bitmap(this._width, this._height);
       this._gameState = state;
       _gameState.PlayerMovedE += new PlayerMovedDel(_gameState_PlayerMovedE);
       _gameState.PlayerPassedE += new PlayerPassedDel(_gameState_PlayerPassedE);
       _tabDivisor = tabDivisor;
       _boardSize = state.Board.Size;
+      _owner = owner;
       owner.Resize += OnResize;
       OnResize(owner, System.EventArgs.Empty);
     }
@@ -97,7 +99,9 @@ namespace Quasatix {
       CurrentPlayer(newPlayer.Number);
     }
     void _gameState_PlayerMovedE(Player player, int areaId) {
-      AreaSelected(areaId);
+      // An undone pass arrives as -1 and redraws as a pass does.
+      if (areaId < 0) CurrentPlayer(player.Number);
+      else AreaSelected(areaId);
     }
 
     /// <summary>
@@ -107,11 +111,11 @@ namespace Quasatix {
     public void OnResize(System.Object sender, System.EventArgs e) {
       Form f = sender as Form;
       if (f == null) return;
-      this._width = f.Width;
-      this._height = f.Height;
+      this._width = f.ClientSize.Width;
+      this._height = f.ClientSize.Height;
       if (_board != null) _board.Dispose();
       _board = new Bitmap(this._width, this._height);
-      int l = System.Math.Min(f.Width, f.Height);
+      int l = System.Math.Min(this._width, this._height);
       // SquareBoardSize must be non-zero or this divides by zero. Example: a 240x320 form gives l
       // = 240, and with 6 cells (240 - 5) / 6 = 39. That is odd, so it becomes 38.
       _sideLength = (l - 5) / _gameState.Configuration.SquareBoardSize;//-5 for making a border for sure
@@ -546,6 +550,7 @@ namespace Quasatix {
     /// The board bitmap is not disposed here.
     /// </summary>
     public void Dispose() {
+      _owner.Resize -= OnResize;
       _boardPen.Dispose();
       _highlightPen.Dispose();
       _offLimitsBrush.Dispose();

@@ -308,7 +308,8 @@ namespace Quasatix
 
 		private void MainForm_Click(object sender, System.EventArgs e)
 		{
-            _gameManager.OnClick(Control.MousePosition.X, Control.MousePosition.Y, Location.X, Location.Y);
+            Point surface = PointToScreen(Point.Empty);
+            _gameManager.OnClick(Control.MousePosition.X, Control.MousePosition.Y, surface.X, surface.Y);
 		}
 
 		private void _exitMI_Click(object sender, System.EventArgs e)
