@@ -42,6 +42,7 @@ namespace Quasatix
 			_config.ShowOffLimits = _offLimitsChk.Checked;
 			_config.ShowChains = _chainChk.Checked;
 
+			DialogResult = DialogResult.OK;
 			Close();
 		}
 
