@@ -67,9 +67,8 @@ namespace Quasatix
             {
                 _isRegistered = true;
             }
-            // Once set, _isRegistered is never cleared, so after one match any later code, even a
-            // wrong one, returns true.
-            return _isRegistered;
+            // Once set, _isRegistered is never cleared, but the answer is whether this code matches.
+            return code == actual;
         }
 
         private void Initialize()
