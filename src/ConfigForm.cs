@@ -215,6 +215,7 @@ namespace Quasatix
             // 
             this.SizeCombo.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
                         | System.Windows.Forms.AnchorStyles.Right)));
+            this.SizeCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.SizeCombo.Font = new System.Drawing.Font("Nina", 10F, System.Drawing.FontStyle.Regular);
             this.SizeCombo.Location = new System.Drawing.Point(118, 0);
             this.SizeCombo.Name = "SizeCombo";
@@ -254,6 +255,7 @@ namespace Quasatix
             // 
             this.Player1Combo.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
                         | System.Windows.Forms.AnchorStyles.Right)));
+            this.Player1Combo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.Player1Combo.Font = new System.Drawing.Font("Nina", 10F, System.Drawing.FontStyle.Regular);
             this.Player1Combo.Items.Add("Player 1: Human");
             this.Player1Combo.Items.Add("Player 1: AI");
@@ -266,6 +268,7 @@ namespace Quasatix
             // 
             this.Player2Combo.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
                         | System.Windows.Forms.AnchorStyles.Right)));
+            this.Player2Combo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.Player2Combo.Font = new System.Drawing.Font("Nina", 10F, System.Drawing.FontStyle.Regular);
             this.Player2Combo.Items.Add("Player 2: Human");
             this.Player2Combo.Items.Add("Player 2: AI");
@@ -278,6 +281,7 @@ namespace Quasatix
             // 
             this.Player3Combo.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
                         | System.Windows.Forms.AnchorStyles.Right)));
+            this.Player3Combo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.Player3Combo.Font = new System.Drawing.Font("Nina", 10F, System.Drawing.FontStyle.Regular);
             this.Player3Combo.Items.Add("Player 3: None");
             this.Player3Combo.Items.Add("Player 3: Human");
@@ -292,6 +296,7 @@ namespace Quasatix
             // 
             this.Player4Combo.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
                         | System.Windows.Forms.AnchorStyles.Right)));
+            this.Player4Combo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.Player4Combo.Enabled = false;
             this.Player4Combo.Font = new System.Drawing.Font("Nina", 10F, System.Drawing.FontStyle.Regular);
             this.Player4Combo.Items.Add("Player 4: None");
