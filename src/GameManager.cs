@@ -59,7 +59,9 @@ namespace Quasatix
 		}
 
 		public void OnClick() {
-			OnClick(_state.CursorLocation);
+			if(_state.CursorLocation >= 0) {
+				OnClick(_state.CursorLocation);
+			}
 		}
 		
 		public void OnClick(int id) {

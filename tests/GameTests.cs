@@ -185,6 +185,8 @@ namespace Quasatix.Tests
 		{
 			GameManager game = NewGame(3, EPlayerType.Human, EPlayerType.Human);
 			game.StartGame();
+			game.OnClick();
+			Assert.Null(game.State.Board.Areas.Find(a => a.Owner != null));
 			game.OnClick(0);
 
 			game.MoveCursor(Keys.Up);
