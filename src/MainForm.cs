@@ -241,7 +241,7 @@ namespace Quasatix
 
 		private void SettingsMenuItem_Click(object sender, System.EventArgs e)
 		{
-			if (_gameManager.State == null)
+			if (_gameManager == null)
 			{
 				return;
 			}
@@ -262,6 +262,11 @@ namespace Quasatix
 
 		private void ScoreMenuItem_Click(object sender, System.EventArgs e)
 		{
+            if (_gameManager == null)
+            {
+                return;
+            }
+
             Dictionary<Player, int> scores = Utility.ScoreBoard(_gameManager.State, _gameManager.State.Configuration.ScoreExponent);
             ShowScoreBoard("Scores", scores);
 		}
@@ -298,16 +303,31 @@ namespace Quasatix
 
 		private void PassMenuItem_Click(object sender, System.EventArgs e)
 		{
+            if (_gameManager == null)
+            {
+                return;
+            }
+
             _gameManager.OnPass();
 		}
 
         private void UndoMenuItem_Click(object sender, EventArgs e)
         {
+            if (_gameManager == null)
+            {
+                return;
+            }
+
             _gameManager.OnUndo();
         }
 
 		private void MainForm_Click(object sender, System.EventArgs e)
 		{
+            if (_gameManager == null)
+            {
+                return;
+            }
+
             Point surface = PointToScreen(Point.Empty);
             _gameManager.OnClick(Control.MousePosition.X, Control.MousePosition.Y, surface.X, surface.Y);
 		}

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -73,6 +74,20 @@ namespace Quasatix.Tests
 				Assert.Equal(2, config.Players.Count);
 				Assert.Equal(2, config.PlayerCount);
 				config.Close();
+			}
+		}
+
+		[Fact]
+		public void MenusAndTapsBeforeTheFirstGameDoNothing()
+		{
+			using (MainForm main = new MainForm())
+			{
+				Menu.MenuItemCollection menu = main.Menu.MenuItems[1].MenuItems;
+				foreach (MenuItem item in new[] { main.Menu.MenuItems[0], menu[1], menu[2], menu[4] })
+				{
+					item.PerformClick();
+				}
+				typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { EventArgs.Empty });
 			}
 		}
 	}
