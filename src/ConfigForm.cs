@@ -29,10 +29,10 @@ namespace Quasatix
             //
             InitializeComponent();
 
-            // With no config the designer defaults stay.
+            // With no config the dialog shows a new Configuration's defaults.
             if (config == null)
             {
-                return;
+                config = new Configuration();
             }
 
 
@@ -60,7 +60,8 @@ namespace Quasatix
             }
 
             // For players 1 and 2, index 0 is Human and 1 is AI. Players 3 and 4 put None at index
-            // 0, so their Human and AI indexes are one higher.
+            // 0, so their Human and AI indexes are one higher. A seat the config leaves out shows
+            // the default: Human for player 1, AI for player 2.
             if (config.Players.Count > 0)
             {
                 if (config.Players[0] == EPlayerType.Human)
@@ -72,6 +73,10 @@ namespace Quasatix
                     Player1Combo.SelectedIndex = 1;
                 }
             }
+            else
+            {
+                Player1Combo.SelectedIndex = 0;
+            }
             if (config.Players.Count > 1)
             {
                 if (config.Players[1] == EPlayerType.Human)
@@ -82,6 +87,10 @@ namespace Quasatix
                 {
                     Player2Combo.SelectedIndex = 1;
                 }
+            }
+            else
+            {
+                Player2Combo.SelectedIndex = 1;
             }
             // Player 3 is set before Player 4 because its change handler resets or re-enables
             // Player 4.

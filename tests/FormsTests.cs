@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
+using Quasatix.Data;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -74,6 +76,18 @@ namespace Quasatix.Tests
 				Assert.Equal(2, config.Players.Count);
 				Assert.Equal(2, config.PlayerCount);
 				config.Close();
+			}
+
+			// No configuration, or one without seats, shows the defaults of a new one.
+			Configuration noSeats = new Configuration();
+			noSeats.Players = new List<EPlayerType>();
+			foreach (Configuration given in new[] { null, noSeats })
+			{
+				using (ConfigForm config = new ConfigForm(given))
+				{
+					Assert.Equal(4, config.BoardSize);
+					Assert.Equal(new List<EPlayerType> { EPlayerType.Human, EPlayerType.AI }, config.Players);
+				}
 			}
 		}
 
