@@ -59,7 +59,8 @@ namespace Quasatix
 		}
 
 		public void OnClick() {
-			if(_state.CursorLocation >= 0) {
+			// As with a tap, Return takes an area only on a human's turn.
+			if(_state.CursorLocation >= 0 && _state.CurrentPlayer.Type == EPlayerType.Human) {
 				OnClick(_state.CursorLocation);
 			}
 		}
@@ -113,6 +114,12 @@ namespace Quasatix
 			int id = _state.UndoMove();
 
 			if(id != int.MinValue) {
+				// A computer move still pending was meant for the turn that was just taken back.
+				if(_aitimer != null) {
+					_aitimer.Dispose();
+					_aitimer = null;
+				}
+
 				RaiseTurnChanged();
 
 				_state.ShowedFinalGameOver = false;

@@ -73,11 +73,24 @@ namespace Quasatix.Tests
 			game.StartGame();
 
 			game.OnClick(0);
+			// Return while the computer thinks takes nothing for it.
+			game.MoveCursor(Keys.Right);
+			game.OnClick();
+			Assert.Equal(1, game.State.MovesMade);
 			PumpUntil(() => game.State.MovesMade == 2);
 
 			Assert.Equal(2, game.State.MovesMade);
 			Assert.True(game.State.LastMove >= 0);
 			Assert.Same(game.State.Players[1], game.State.Board.Areas[game.State.LastMove].Owner);
+			Assert.Equal(EPlayerType.Human, game.State.CurrentPlayer.Type);
+
+			// A move undone before the answer gives the turn back, and the computer makes no move
+			// for the human.
+			game.OnClick(game.State.Board.Areas.Find(a => a.Owner == null && a.Protectors.Count == 0).Id);
+			game.OnUndo();
+			DateTime later = DateTime.Now.AddSeconds(1);
+			PumpUntil(() => DateTime.Now > later);
+			Assert.Equal(2, game.State.MovesMade);
 			Assert.Equal(EPlayerType.Human, game.State.CurrentPlayer.Type);
 			game.Dispose();
 		}
