@@ -135,7 +135,7 @@ namespace Quasatix
 			Configuration cloned = new Configuration();
 
 			cloned._scoreExp = _scoreExp;
-			cloned._players.AddRange(_players);
+			cloned._players = new List<EPlayerType>(_players);
             cloned._squareBoardSize = _squareBoardSize;
 			cloned._showProtection = _showProtection; 
 			cloned._showChains = _showChains;

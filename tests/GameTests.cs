@@ -96,6 +96,19 @@ namespace Quasatix.Tests
 		}
 
 		[Fact]
+		public void ACloneHasTheSameSeats()
+		{
+			GameManager game = NewGame(3, EPlayerType.AI, EPlayerType.Human, EPlayerType.Human);
+			game.OnClick(0);
+
+			GameState clone = (GameState)game.State.Clone();
+			Assert.Equal(game.State.Players, clone.Players);
+			Assert.Equal(game.State.Configuration.Players, clone.Configuration.Players);
+			Assert.Same(game.State.Players[1], clone.CurrentPlayer);
+			game.Dispose();
+		}
+
+		[Fact]
 		public void HumanAndComputerPassWhenTheComputerHasNoMove()
 		{
 			GameManager game = NewGame(3, EPlayerType.Human, EPlayerType.AI);

@@ -283,11 +283,17 @@ namespace Quasatix.Data
 			clone._config = (Configuration)_config.Clone();
 			clone._scores = new Dictionary<Player, int>(this._scores);
 			clone.Board = (Board)this._board.Clone();
-			clone._players.AddRange(this._players);
+			// The setter replaces the players that the constructor made with this state's own.
+			clone.Players = this._players;
 			clone._turn = _turn;
 			clone._showedFinalGameOver = _showedFinalGameOver;
 			clone._showedGameOver = _showedGameOver;
 			clone._cursorAreaId.AddRange(_cursorAreaId);
+			// Copying a copy pushes the oldest move first, so the newest stays on top.
+			foreach (int move in new Stack<int>(_moves))
+			{
+				clone._moves.Push(move);
+			}
 
 			return clone;
 		}
