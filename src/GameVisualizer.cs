@@ -547,10 +547,11 @@ namespace Quasatix {
 
     #region deinitialization
     /// <summary>
-    /// The board bitmap is not disposed here.
+    /// The board bitmap is disposed with the pens and brushes.
     /// </summary>
     public void Dispose() {
       _owner.Resize -= OnResize;
+      _board.Dispose();
       _boardPen.Dispose();
       _highlightPen.Dispose();
       _offLimitsBrush.Dispose();

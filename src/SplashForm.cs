@@ -111,10 +111,12 @@ namespace Quasatix
 		}
 
 		/// <summary>
-		/// Closing after 5000 ms fires MainForm's Closing handler, which starts new-game setup.
+		/// Closing after 5000 ms fires MainForm's Closing handler, which starts new-game setup. The
+		/// timer stops first, so it closes the form once.
 		/// </summary>
 		private void _timer_Tick(object sender, System.EventArgs e)
 		{
+			_timer.Enabled = false;
 			Close();
 		}
 
