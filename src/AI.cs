@@ -145,7 +145,7 @@ namespace Quasatix
 			// Third, with no free chains left, claim any area protected by my pieces
 			if (unownedChains.Count == 0) {
 				foreach (Quasatix.Data.Area area in gameState.Board.Areas) {
-					if (area.Owner == null && area.ProtectedBy(gameState.CurrentPlayer)) {
+					if (area.Owner == null && area.ProtectedBy(player)) {
 						return area;
 					}
 				}

@@ -373,8 +373,7 @@ namespace Quasatix
                 // 7.
                 string value = (string)SizeCombo.SelectedValue;
                 value = value.Substring(0, value.IndexOf(' '));
-                int ret = Int32.Parse(value);
-                return ret;
+                return Int32.Parse(value);
             }
         }
 

@@ -65,10 +65,8 @@ namespace Quasatix {
       _playerBrushes = new Brush[Configuration.Colors.Length];
       _playerPens = new Pen[Configuration.Colors.Length];
       for (int i = 0; i < Configuration.Colors.Length; i++) {
-        Brush b = new SolidBrush(Configuration.Colors[i]);
-        _playerBrushes[i] = b;
-        Pen p = new Pen(Configuration.Colors[i]);
-        _playerPens[i] = p;
+        _playerBrushes[i] = new SolidBrush(Configuration.Colors[i]);
+        _playerPens[i] = new Pen(Configuration.Colors[i]);
       }
     }
 
@@ -135,7 +133,7 @@ namespace Quasatix {
       // Diagonal of one square cell, split by _tabDivisor; it sets how far each protection mark
       // reaches in from a corner. Example: side 40, divisor 4 gives sqrt(3200) = 56.5, then 56.5 /
       // 4 = 14.
-      _pDl = (int)(System.Math.Sqrt((double)(2 * _sideLength * _sideLength)) / _tabDivisor);
+      _pDl = (int)(System.Math.Sqrt(2 * _sideLength * _sideLength) / _tabDivisor);
       // Math.Cos takes radians, so 45.0 here is an angle in radians, not degrees. The result
       // scales the mark's inner point relative to _pDl.
       _pRun = (int)(System.Math.Cos(45.0) * _pDl);
@@ -194,8 +192,7 @@ namespace Quasatix {
         Point c = _centers[d];
         Point p = new Point(c.X + offsetX, c.Y + offsetY);
         _areaCenters[a] = p;
-        Rectangle r = new Rectangle(p.X - areaHighlightHalfSz, p.Y - areaHighlightHalfSz, areaHighlightHalfSz * 2, areaHighlightHalfSz * 2);
-        _areaCenterRects[a] = r;
+        _areaCenterRects[a] = new Rectangle(p.X - areaHighlightHalfSz, p.Y - areaHighlightHalfSz, areaHighlightHalfSz * 2, areaHighlightHalfSz * 2);
         Point[] points = _templates[d];
         Point[] np = new Point[points.Length];
         for (int i = 0; i < points.Length; i++) np[i] = new Point(points[i].X + offsetX, points[i].Y + offsetY);
@@ -214,21 +211,21 @@ namespace Quasatix {
               // changes only the copy and leaves the shared template untouched.
               Point[] pp = protection[0].Clone() as Point[];
               for (int i = 0; i < pp.Length; i++)
-                pp[i].Offset((boardX * _sideLength) + _xOffset, (boardY * _sideLength) + _yOffset);
+                pp[i].Offset(offsetX, offsetY);
               _areaProtectionPoints[a][id] = pp;
             }
             id = Utility.Coord2Id(_boardSize, boardX + 1, boardY - 1, EDirection.South);
             if (id != int.MinValue) {
               Point[] pp = protection[1].Clone() as Point[];
               for (int i = 0; i < pp.Length; i++)
-                pp[i].Offset((boardX * _sideLength) + _xOffset, (boardY * _sideLength) + _yOffset);
+                pp[i].Offset(offsetX, offsetY);
               _areaProtectionPoints[a][id] = pp;
             }
             id = Utility.Coord2Id(_boardSize, boardX, boardY, EDirection.South);
             if (id != int.MinValue) {
               Point[] pp = protection[2].Clone() as Point[];
               for (int i = 0; i < pp.Length; i++)
-                pp[i].Offset((boardX * _sideLength) + _xOffset, (boardY * _sideLength) + _yOffset);
+                pp[i].Offset(offsetX, offsetY);
               _areaProtectionPoints[a][id] = pp;
             }
             break;
@@ -238,21 +235,21 @@ namespace Quasatix {
 
               Point[] pp = protection[0].Clone() as Point[];
               for (int i = 0; i < pp.Length; i++)
-                pp[i].Offset((boardX * _sideLength) + _xOffset, (boardY * _sideLength) + _yOffset);
+                pp[i].Offset(offsetX, offsetY);
               _areaProtectionPoints[a][id] = pp;
             }
             id = Utility.Coord2Id(_boardSize, boardX - 1, boardY + 1, EDirection.North);
             if (id != int.MinValue) {
               Point[] pp = protection[1].Clone() as Point[];
               for (int i = 0; i < pp.Length; i++)
-                pp[i].Offset((boardX * _sideLength) + _xOffset, (boardY * _sideLength) + _yOffset);
+                pp[i].Offset(offsetX, offsetY);
               _areaProtectionPoints[a][id] = pp;
             }
             id = Utility.Coord2Id(_boardSize, boardX + 1, boardY + 1, EDirection.North);
             if (id != int.MinValue) {
               Point[] pp = protection[2].Clone() as Point[];
               for (int i = 0; i < pp.Length; i++)
-                pp[i].Offset((boardX * _sideLength) + _xOffset, (boardY * _sideLength) + _yOffset);
+                pp[i].Offset(offsetX, offsetY);
               _areaProtectionPoints[a][id] = pp;
             }
             break;
@@ -261,21 +258,21 @@ namespace Quasatix {
             if (id != int.MinValue) {
               Point[] pp = protection[0].Clone() as Point[];
               for (int i = 0; i < pp.Length; i++)
-                pp[i].Offset((boardX * _sideLength) + _xOffset, (boardY * _sideLength) + _yOffset);
+                pp[i].Offset(offsetX, offsetY);
               _areaProtectionPoints[a][id] = pp;
             }
             id = Utility.Coord2Id(_boardSize, boardX, boardY, EDirection.West);
             if (id != int.MinValue) {
               Point[] pp = protection[1].Clone() as Point[];
               for (int i = 0; i < pp.Length; i++)
-                pp[i].Offset((boardX * _sideLength) + _xOffset, (boardY * _sideLength) + _yOffset);
+                pp[i].Offset(offsetX, offsetY);
               _areaProtectionPoints[a][id] = pp;
             }
             id = Utility.Coord2Id(_boardSize, boardX + 1, boardY + 1, EDirection.West);
             if (id != int.MinValue) {
               Point[] pp = protection[2].Clone() as Point[];
               for (int i = 0; i < pp.Length; i++)
-                pp[i].Offset((boardX * _sideLength) + _xOffset, (boardY * _sideLength) + _yOffset);
+                pp[i].Offset(offsetX, offsetY);
               _areaProtectionPoints[a][id] = pp;
             }
             break;
@@ -284,21 +281,21 @@ namespace Quasatix {
             if (id != int.MinValue) {
               Point[] pp = protection[0].Clone() as Point[];
               for (int i = 0; i < pp.Length; i++)
-                pp[i].Offset((boardX * _sideLength) + _xOffset, (boardY * _sideLength) + _yOffset);
+                pp[i].Offset(offsetX, offsetY);
               _areaProtectionPoints[a][id] = pp;
             }
             id = Utility.Coord2Id(_boardSize, boardX, boardY, EDirection.East);
             if (id != int.MinValue) {
               Point[] pp = protection[1].Clone() as Point[];
               for (int i = 0; i < pp.Length; i++)
-                pp[i].Offset((boardX * _sideLength) + _xOffset, (boardY * _sideLength) + _yOffset);
+                pp[i].Offset(offsetX, offsetY);
               _areaProtectionPoints[a][id] = pp;
             }
             id = Utility.Coord2Id(_boardSize, boardX - 1, boardY + 1, EDirection.East);
             if (id != int.MinValue) {
               Point[] pp = protection[2].Clone() as Point[];
               for (int i = 0; i < pp.Length; i++)
-                pp[i].Offset((boardX * _sideLength) + _xOffset, (boardY * _sideLength) + _yOffset);
+                pp[i].Offset(offsetX, offsetY);
               _areaProtectionPoints[a][id] = pp;
             }
             break;
@@ -311,8 +308,7 @@ namespace Quasatix {
 
     #region updating
     public void AreaSelected(int id) {
-      Area a = _gameState.Board.Areas[id];
-      Update(a);
+      Update(_gameState.Board.Areas[id]);
     }
     /// <summary>
     /// The id argument is not used. A redraw centred on area 0 still repaints every free area and
@@ -335,8 +331,7 @@ namespace Quasatix {
     /// test.
     /// </summary>
     public int CalculateAreaClicked(int x, int y, int lx, int ly) {
-      int id = Utility.XYCoord2Id(x - _xOffset - lx, y - _yOffset - ly, _boardSize, _sideLength);
-      return id;
+      return Utility.XYCoord2Id(x - _xOffset - lx, y - _yOffset - ly, _boardSize, _sideLength);
     }
 
     /// <summary>
@@ -430,8 +425,7 @@ namespace Quasatix {
     public void MoveCursorTo(int id) {
       _gameState.MoveCursorTo(id);
       // The cursor is read back from the game state, because that is what MoveCursorTo stored.
-      Area a = _gameState.Board.Areas[_gameState.CursorLocation];
-      Update(a);
+      Update(_gameState.Board.Areas[_gameState.CursorLocation]);
     }
     #endregion //input
 
@@ -482,10 +476,9 @@ namespace Quasatix {
           }
           if (_gameState.Configuration.ShowProtection) {
             foreach (Area protector in a.Protectors) {
-              Point[] pPoints = _areaProtectionPoints[a][protector.Id];
               // Protection marks use the protector's colour, so every protector is expected to
               // have an owner.
-              g.FillPolygon(_playerBrushes[protector.Owner.Number], pPoints);
+              g.FillPolygon(_playerBrushes[protector.Owner.Number], _areaProtectionPoints[a][protector.Id]);
             }
           }
         }

@@ -91,8 +91,7 @@ namespace Quasatix
             {
                 if (a.Owner == null)
                 {
-                    Quasatix.Data.Player player = a.Protectors[0].Owner;
-                    AreaTaken(a, player);
+                    AreaTaken(a, a.Protectors[0].Owner);
                 }
             }
         }
@@ -177,8 +176,7 @@ namespace Quasatix
             // Create the areas
             int areaCount = boardSize * boardSize * 4;
             for (int i = 0; i < areaCount; ++i) {
-                Quasatix.Data.Area area = new Quasatix.Data.Area(i);
-                board.Areas.Add(area);
+                board.Areas.Add(new Quasatix.Data.Area(i));
             }
             // Create the neighbors
             for (int i = 0; i < board.Areas.Count; ++i) {
@@ -341,14 +339,14 @@ namespace Quasatix
         /// Id 22 on size 3: 22 / 12 = 1.
         /// </summary>
         public static int Id2BoardY(int id, int boardSize) {
-            return (int)(id / (boardSize * 4));
+            return id / (boardSize * 4);
         }
 
         /// <summary>
         /// Id 22 on size 3: (22 % 12) / 4 = 2.
         /// </summary>
         public static int Id2BoardX(int id, int boardSize) {
-            return (int)((id % (boardSize * 4)) / 4);
+            return (id % (boardSize * 4)) / 4;
         }
 
         /// <summary>

@@ -78,8 +78,7 @@ namespace Quasatix.Data {
         /// </summary>
         public List<Area> Neighbors {
             get {
-                List<Area> rvalue = new List<Area>(_neighbors);
-                return rvalue;
+                return new List<Area>(_neighbors);
             }
         }
 

@@ -33,8 +33,7 @@ namespace Quasatix.Data {
         }
 
         public Chain Longest(Player owner) {
-	        List<Chain> chains = PlayersChains(owner);
-            return Longest(chains);
+            return Longest(PlayersChains(owner));
         }
 
         /// <summary>

@@ -22,8 +22,7 @@ namespace Quasatix.Data {
         /// while Area compares Number.
         /// </summary>
         public object Clone() {
-            Player rvalue = new Player(_playerNumber, _playerType);
-            return rvalue;
+            return new Player(_playerNumber, _playerType);
         }
 
         #endregion
