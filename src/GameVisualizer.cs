@@ -22,7 +22,7 @@ namespace Quasatix {
     /// </summary>
     private readonly Dictionary<EDirection, Point[]> _templates = new Dictionary<EDirection, Point[]>();
     private readonly Dictionary<EDirection, Point> _centers = new Dictionary<EDirection, Point>();
-    private readonly Dictionary<EDirection, Point[][]> _ptemplate = new Dictionary<EDirection, Point[][]>();
+    private readonly Dictionary<EDirection, Point[][]> _protectionTemplates = new Dictionary<EDirection, Point[][]>();
     private readonly Dictionary<Area, Point[]> _areaPoints = new Dictionary<Area, Point[]>();
     /// <summary>
     /// Maps an area to its protection marks, keyed by the id of the neighbouring area that protects
@@ -33,8 +33,8 @@ namespace Quasatix {
     private readonly Dictionary<Area, Point> _areaCenters = new Dictionary<Area, Point>();
     private readonly Dictionary<Area, Rectangle> _areaCenterRects = new Dictionary<Area, Rectangle>();
     public event BoardDirtyDel BoardDirty;
-    private int _pDl; //protection delimitation
-    private int _pRun; //protection rune
+    private int _tabLength; //how far a protection tab reaches along the square's edge
+    private int _tabInset; //how far a tab's inner point lies from its corner, on each axis
 
     private readonly Pen _boardPen;
     private readonly Pen _highlightPen;
@@ -47,7 +47,7 @@ namespace Quasatix {
 
     private readonly Brush[] _playerBrushes;
     private readonly Pen[] _playerPens;
-    private int _sideLength;//length of triangle sides
+    private int _sideLength;//length of a square cell's side
     //lt corner of the board
     private int _xOffset;
     private int _yOffset;
@@ -70,7 +70,7 @@ namespace Quasatix {
       }
     }
 
-    #region initializartion stuff
+    #region initialization stuff
     /// <summary>
     /// Must be called before anything else draws. OnResize reads _gameState and _tabDivisor, so
     /// both are set before the first OnResize call. The bitmap created here is replaced at once by
@@ -133,10 +133,10 @@ namespace Quasatix {
       // Diagonal of one square cell, split by _tabDivisor; it sets how far each protection mark
       // reaches in from a corner. Example: side 40, divisor 4 gives sqrt(3200) = 56.5, then 56.5 /
       // 4 = 14.
-      _pDl = (int)(System.Math.Sqrt(2 * _sideLength * _sideLength) / _tabDivisor);
+      _tabLength = (int)(System.Math.Sqrt(2 * _sideLength * _sideLength) / _tabDivisor);
       // Math.Cos takes radians, so 45.0 here is an angle in radians, not degrees. The result
-      // scales the mark's inner point relative to _pDl.
-      _pRun = (int)(System.Math.Cos(45.0) * _pDl);
+      // scales the mark's inner point relative to _tabLength.
+      _tabInset = (int)(System.Math.Cos(45.0) * _tabLength);
       // Each triangle has two corners of the square plus its centre. North uses the top edge, East
       // the right, South the bottom and West the left.
       _templates[EDirection.North] = new Point[] { new Point(0, 0), new Point(_sideLength, 0), new Point(_sideLength / 2, _sideLength / 2) };
@@ -153,33 +153,33 @@ namespace Quasatix {
 
       // Each direction has three small wedge marks, one near each corner of its triangle. The
       // array index is the slot that the switch below fills for the matching neighbour.
-      _ptemplate[EDirection.North] = new Point[][] { new Point[] { new Point(0, 0), new Point(_pDl, 0), new Point(_pRun, _pRun) },
-                                      new Point[] { new Point(_sideLength, 0), new Point(_sideLength - _pDl, 0), new Point(_sideLength - _pRun, _pRun) },
-                                      new Point[] { new Point(_sideLength / 2, _sideLength / 2), new Point(_sideLength / 2 - _pRun,  _sideLength / 2 - _pRun),
-                                                      new Point(_sideLength / 2 + _pRun, _sideLength / 2 - _pRun) }
+      _protectionTemplates[EDirection.North] = new Point[][] { new Point[] { new Point(0, 0), new Point(_tabLength, 0), new Point(_tabInset, _tabInset) },
+                                      new Point[] { new Point(_sideLength, 0), new Point(_sideLength - _tabLength, 0), new Point(_sideLength - _tabInset, _tabInset) },
+                                      new Point[] { new Point(_sideLength / 2, _sideLength / 2), new Point(_sideLength / 2 - _tabInset,  _sideLength / 2 - _tabInset),
+                                                      new Point(_sideLength / 2 + _tabInset, _sideLength / 2 - _tabInset) }
                                     };
-      _ptemplate[EDirection.South] = new Point[][] { new Point[] { new Point(_sideLength / 2, _sideLength / 2), 
-                                                      new Point(_sideLength / 2 - _pRun,  _sideLength / 2 + _pRun),
-                                                      new Point(_sideLength / 2 + _pRun, _sideLength / 2 + _pRun)},
-                                      new Point[] { new Point(0, _sideLength), new Point(_pRun, _sideLength - _pRun), new Point(_pDl, _sideLength) },
-                                      new Point[] { new Point(_sideLength, _sideLength), new Point(_sideLength - _pDl, _sideLength),
-                                                      new Point(_sideLength - _pRun, _sideLength - _pRun) }
+      _protectionTemplates[EDirection.South] = new Point[][] { new Point[] { new Point(_sideLength / 2, _sideLength / 2), 
+                                                      new Point(_sideLength / 2 - _tabInset,  _sideLength / 2 + _tabInset),
+                                                      new Point(_sideLength / 2 + _tabInset, _sideLength / 2 + _tabInset)},
+                                      new Point[] { new Point(0, _sideLength), new Point(_tabInset, _sideLength - _tabInset), new Point(_tabLength, _sideLength) },
+                                      new Point[] { new Point(_sideLength, _sideLength), new Point(_sideLength - _tabLength, _sideLength),
+                                                      new Point(_sideLength - _tabInset, _sideLength - _tabInset) }
                                     };
-      _ptemplate[EDirection.East] = new Point[][] { new Point[] { new Point(_sideLength, 0), new Point(_sideLength, _pDl), new Point(_sideLength - _pRun, _pRun) },
+      _protectionTemplates[EDirection.East] = new Point[][] { new Point[] { new Point(_sideLength, 0), new Point(_sideLength, _tabLength), new Point(_sideLength - _tabInset, _tabInset) },
                                       new Point[] { new Point(_sideLength / 2, _sideLength / 2), 
-                                                      new Point(_sideLength / 2 + _pRun, _sideLength / 2 - _pRun),
-                                                      new Point(_sideLength / 2 + _pRun, _sideLength / 2 + _pRun) },
-                                      new Point[] { new Point(_sideLength, _sideLength), new Point(_sideLength - _pRun, _sideLength - _pRun),
-                                                      new Point(_sideLength, _sideLength - _pDl) }
+                                                      new Point(_sideLength / 2 + _tabInset, _sideLength / 2 - _tabInset),
+                                                      new Point(_sideLength / 2 + _tabInset, _sideLength / 2 + _tabInset) },
+                                      new Point[] { new Point(_sideLength, _sideLength), new Point(_sideLength - _tabInset, _sideLength - _tabInset),
+                                                      new Point(_sideLength, _sideLength - _tabLength) }
                                     };
-      _ptemplate[EDirection.West] = new Point[][] { new Point[] { new Point(0, 0), new Point(0, _pDl), new Point(_pRun, _pRun) },
-                                      new Point[] { new Point(_sideLength / 2, _sideLength / 2),  new Point(_sideLength / 2 - _pRun,  _sideLength / 2 - _pRun),
-                                                      new Point(_sideLength / 2 - _pRun, _sideLength / 2 + _pRun)},
-                                      new Point[] { new Point(0, _sideLength), new Point(0, _sideLength - _pDl), new Point(_pRun, _sideLength - _pRun) }
+      _protectionTemplates[EDirection.West] = new Point[][] { new Point[] { new Point(0, 0), new Point(0, _tabLength), new Point(_tabInset, _tabInset) },
+                                      new Point[] { new Point(_sideLength / 2, _sideLength / 2),  new Point(_sideLength / 2 - _tabInset,  _sideLength / 2 - _tabInset),
+                                                      new Point(_sideLength / 2 - _tabInset, _sideLength / 2 + _tabInset)},
+                                      new Point[] { new Point(0, _sideLength), new Point(0, _sideLength - _tabLength), new Point(_tabInset, _sideLength - _tabInset) }
                                     };
 
-      // Example: side 40 with CircleDivisor 4 gives a 20x20 square around the centre. The
-      // last-move dot fills this square, and the cursor dot uses the middle half of it.
+      // Example: side 40 with CircleDivisor 9 gives 40 / 9 = 4, an 8x8 square around the centre.
+      // The last-move dot fills this square, and the cursor dot uses the middle half of it.
       int areaHighlightHalfSz = _sideLength / Configuration.CircleDivisor;
       // For each area, the template offsets are added to its square's origin, giving absolute
       // pixel positions used for drawing and hit marks.
@@ -198,7 +198,7 @@ namespace Quasatix {
         for (int i = 0; i < points.Length; i++) np[i] = new Point(points[i].X + offsetX, points[i].Y + offsetY);
         _areaPoints[a] = np;
 
-        Point[][] protection = _ptemplate[d];
+        Point[][] protection = _protectionTemplates[d];
         _areaProtectionPoints[a] = new Dictionary<int, Point[]>();
         // A triangle's mark is placed only where the neighbouring triangle exists. Coord2Id
         // returning int.MinValue means the neighbour lies off the board, and then no mark is
