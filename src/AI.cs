@@ -36,7 +36,7 @@ namespace Quasatix
 			List<Quasatix.Data.Chain> unownedChains = chains.PlayersChains(null);
 
 			Quasatix.Data.Area rvalue;
-			int counter;
+			int bestValue;
 
 			// First, handle a move that connects two protected chains
 			Dictionary<Quasatix.Data.Area, int> moveValues = new Dictionary<Quasatix.Data.Area,int>(); // key is an area, value is total length of chains found
@@ -56,13 +56,13 @@ namespace Quasatix
 				}
 			}
 			rvalue = null;
-			counter = int.MinValue;
+			bestValue = int.MinValue;
 			foreach (Quasatix.Data.Area choice in moveValues.Keys) {
 				int value = moveValues[choice];
 				// Strict greater-than keeps the first of equal values in dictionary enumeration
 				// order.
-				if (value > counter) {
-					counter = value;
+				if (value > bestValue) {
+					bestValue = value;
 					rvalue = choice;
 				}
 			}
@@ -71,31 +71,31 @@ namespace Quasatix
 			}
 
 			// Second, handle protected chains by using areas freer than their neighbors
-			Quasatix.Data.Chain longest = null;
+			Quasatix.Data.Chain mostBordered = null;
 			{
 				// Picks the free chain bordered by the most of this player's chains; if none
 				// borders any, the first free chain in PlayersChains order is used.
-				List<Quasatix.Data.Chain> biggestChain = new List<Quasatix.Data.Chain>();
+				List<Quasatix.Data.Chain> mostBorderingChains = new List<Quasatix.Data.Chain>();
 				for (int i = 0; i < unownedChains.Count; ++i) {
 					Quasatix.Data.Chain other = unownedChains[i];
-					List<Quasatix.Data.Chain> newBiggest = new List<Quasatix.Data.Chain>();
+					List<Quasatix.Data.Chain> borderingChains = new List<Quasatix.Data.Chain>();
 					foreach (Quasatix.Data.Chain chain in playerChains) {
 						if (chain.Neighbors.Contains(other)) {
-							newBiggest.Add(chain);
+							borderingChains.Add(chain);
 						}
 					}
-					if (newBiggest.Count > biggestChain.Count) {
-						biggestChain = newBiggest;
-						longest = other;
+					if (borderingChains.Count > mostBorderingChains.Count) {
+						mostBorderingChains = borderingChains;
+						mostBordered = other;
 					}
 				}
-				if (longest != null || unownedChains.Count > 0) {
-					if (longest == null) {
-						longest = unownedChains[0];
+				if (mostBordered != null || unownedChains.Count > 0) {
+					if (mostBordered == null) {
+						mostBordered = unownedChains[0];
 					}
 					rvalue = null;
-					counter = int.MinValue;
-					foreach (Quasatix.Data.Area choice in longest) {
+					bestValue = int.MinValue;
+					foreach (Quasatix.Data.Area choice in mostBordered) {
 						int currentCount = 0;
 						foreach (Quasatix.Data.Area possible in choice.Neighbors) {
 							// Neighbors with fewer than three neighbors lie on the board edge, so
@@ -104,8 +104,8 @@ namespace Quasatix
 							currentCount += (3 - possible.Neighbors.Count);
 						}
 
-						if (currentCount > counter) {
-							counter = currentCount;
+						if (currentCount > bestValue) {
+							bestValue = currentCount;
 							rvalue = choice;
 						}
 					}
@@ -129,11 +129,11 @@ namespace Quasatix
 					}
 				}
 				rvalue = null;
-				counter = int.MinValue;
+				bestValue = int.MinValue;
 				foreach (Quasatix.Data.Area choice in moveValues.Keys) {
 					int value = moveValues[choice];
-					if (value > counter) {
-						counter = value;
+					if (value > bestValue) {
+						bestValue = value;
 						rvalue = choice;
 					}
 				}
