@@ -12,7 +12,7 @@ namespace Quasatix
 		private readonly Quasatix.Data.GameState _state;
 		private readonly GameVisualizer _visualizer;
 
-		private System.Windows.Forms.Timer _aitimer;
+		private System.Windows.Forms.Timer _aiTimer;
 
 		/// <summary>
 		/// GameOver() - Raised when a move leaves the game over.
@@ -115,9 +115,9 @@ namespace Quasatix
 
 			if(id != int.MinValue) {
 				// A computer move still pending was meant for the turn that was just taken back.
-				if(_aitimer != null) {
-					_aitimer.Dispose();
-					_aitimer = null;
+				if(_aiTimer != null) {
+					_aiTimer.Dispose();
+					_aiTimer = null;
 				}
 
 				RaiseTurnChanged();
@@ -187,14 +187,14 @@ namespace Quasatix
 
 		private void StartAITimer() {
 			// Keeps a second pending timer from making the computer move twice.
-			if(_aitimer != null)
+			if(_aiTimer != null)
 				return;
 
-			_aitimer = new System.Windows.Forms.Timer();
+			_aiTimer = new System.Windows.Forms.Timer();
 
-			_aitimer.Interval = 500; // 2 times per second.
-			_aitimer.Tick += new EventHandler(AIMove);
-			_aitimer.Enabled = true;
+			_aiTimer.Interval = 500; // The computer moves half a second after its turn begins.
+			_aiTimer.Tick += new EventHandler(AIMove);
+			_aiTimer.Enabled = true;
 		}
 
 		/// <summary>
@@ -202,8 +202,8 @@ namespace Quasatix
 		/// new one for the next computer turn.
 		/// </summary>
 		private void AIMove(object sender, EventArgs e) {
-			_aitimer.Dispose();
-			_aitimer = null;
+			_aiTimer.Dispose();
+			_aiTimer = null;
 
 			Area move = AI.Instance.FindMove(_state);
 
@@ -222,8 +222,8 @@ namespace Quasatix
 			_visualizer.Dispose();
 
 			// A pending computer move is cancelled with the manager.
-			if(_aitimer != null)
-				_aitimer.Dispose();
+			if(_aiTimer != null)
+				_aiTimer.Dispose();
 		}
 	}
 }
