@@ -115,10 +115,7 @@ namespace Quasatix
 
 			if(id != int.MinValue) {
 				// A computer move still pending was meant for the turn that was just taken back.
-				if(_aiTimer != null) {
-					_aiTimer.Dispose();
-					_aiTimer = null;
-				}
+				StopAITimer();
 
 				RaiseTurnChanged();
 
@@ -197,13 +194,19 @@ namespace Quasatix
 			_aiTimer.Enabled = true;
 		}
 
+		private void StopAITimer() {
+			if(_aiTimer != null) {
+				_aiTimer.Dispose();
+				_aiTimer = null;
+			}
+		}
+
 		/// <summary>
 		/// The timer fires once. It is cleared before moving because OnClick may need to start a
 		/// new one for the next computer turn.
 		/// </summary>
 		private void AIMove(object sender, EventArgs e) {
-			_aiTimer.Dispose();
-			_aiTimer = null;
+			StopAITimer();
 
 			Area move = AI.Instance.FindMove(_state);
 
@@ -222,8 +225,7 @@ namespace Quasatix
 			_visualizer.Dispose();
 
 			// A pending computer move is cancelled with the manager.
-			if(_aiTimer != null)
-				_aiTimer.Dispose();
+			StopAITimer();
 		}
 	}
 }
